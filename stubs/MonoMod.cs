@@ -13,6 +13,7 @@ namespace MonoMod.Cil {
 
     public class ILCursor(ILContext il) {
         private int index;
+
         public bool TryGotoNext(MoveType moveType, params Func<CodeInstruction, bool>[] predicates) {
             int count = predicates.Length;
             for (int at = index; at + count <= il.Instrs.Count; at++) {
@@ -46,6 +47,7 @@ namespace IL.Celeste {
     public static class OuiChapterPanel {
         private static readonly Harmony harmony = new("IL.Celeste");
         private static ILContext.Manipulator manipulators;
+
         public static event ILContext.Manipulator Render {
             add { manipulators += value; Repatch(); }
             remove { manipulators -= value; Repatch(); }
